@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class BusLife : MonoBehaviour {
+	public Text life;
+	int crashes = 3;
+	public AudioClip CollideSound;
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+	void OnCollisionEnter(Collision other) {
+		// Set before the decrement, so the label shows the count from before this hit.
+		life.text = crashes.ToString();
+		// The tag match is case-sensitive. Untagging the other car means it can only cost one
+		// crash.
+		if(other.collider.tag == "traffic")
+		{
+			GameObject.Find("UiCamera").GetComponent<GameController>().GetComponent<AudioSource>().PlayOneShot (CollideSound);
+			other.collider.tag = "Untagged";
+			crashes--;
+		}
+		// Game over fires only at exactly zero, after the third counted crash.
+		if(crashes == 0){
+			GameObject.Find("UiCamera").GetComponent<GameController>().GameOverMessage(3);
+		}
+	}
+}

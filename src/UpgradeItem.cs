@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows one upgrade offer when the dialog is enabled, chosen by the saved score band.
+/// </summary>
+public class UpgradeItem : MonoBehaviour {
+
+	public GameObject UpgradeDialoug, TyreBtn, PaintBtn, VehicleBtn;
+	int CurrentTotalScreen;
+	// Use this for initialization
+	void OnEnable () {
+		CurrentTotalScreen=PlayerPrefs.GetInt("Score");
+		// Score 3000 to 3999 offers paint, 4000 to 6999 tyres, 7000 and above a vehicle. Under
+		// 3000 shows nothing.
+		if(CurrentTotalScreen>=3000 && CurrentTotalScreen<4000)
+		{
+			UpgradeDialoug.SetActive(true);
+			PaintBtn.SetActive(true);
+		}
+		else if(CurrentTotalScreen>=4000 && CurrentTotalScreen<7000)
+		{
+			UpgradeDialoug.SetActive(true);
+			TyreBtn.SetActive(true);
+		}
+		else if(CurrentTotalScreen>=7000)
+		{
+			UpgradeDialoug.SetActive(true);
+			VehicleBtn.SetActive(true);
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	public void UpgradeStore()
+	{
+		Application.LoadLevel("GarageScene");
+	}
+	public void SkipBtnClick()
+	{
+		UpgradeDialoug.SetActive(false);
+	}
+}
