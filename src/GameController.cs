@@ -163,7 +163,7 @@ public class GameController : MonoBehaviour
 
 
 	//Buttons e.t.c
-	public Rotation[] rotate_script;
+	public SteeringWheel[] rotate_script;
 
 	public Sprite[] Missions;
 	public GameObject[] BtnCarControls;
