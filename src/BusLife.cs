@@ -12,8 +12,6 @@ public class BusLife : MonoBehaviour {
 	
 	}
 	void OnCollisionEnter(Collision other) {
-		// Set before the decrement, so the label shows the count from before this hit.
-		life.text = crashes.ToString();
 		// The tag match is case-sensitive. Untagging the other car means it can only cost one
 		// crash.
 		if(other.collider.tag == "traffic")
@@ -22,6 +20,8 @@ public class BusLife : MonoBehaviour {
 			other.collider.tag = "Untagged";
 			crashes--;
 		}
+		// Set after the count, so the label shows the crashes left after this hit.
+		life.text = crashes.ToString();
 		// Game over fires only at exactly zero, after the third counted crash.
 		if(crashes == 0){
 			GameObject.Find("UiCamera").GetComponent<GameController>().GameOverMessage(3);

@@ -36,6 +36,7 @@ public class GameOverDialog{
 		button_restart = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Restart",typeof(GUISkin));
 		button_mainmenu = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Menu",typeof(GUISkin));
 		button_next = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Next",typeof(GUISkin));
+		Button_Restart_onpause = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Restart_onpause",typeof(GUISkin));
 		leaderBoard = (GUISkin)Resources.Load("GUISkins/Game Play/LeaderBoard",typeof(GUISkin));
 
 		// The rect sits 20 pixels above the screen centre and is 50 pixels taller than the scaled
@@ -165,8 +166,6 @@ public class GameOverDialog{
 			}
 			if(Check==true)
 			{
-				// Button_Restart_onpause is never loaded in the constructor, so this path
-				// dereferences a null skin.
 				GUI.skin = Button_Restart_onpause;
 				if(GUI.Button(new Rect((xPos)+Utils.getX(-0.1f),Utils.getY(320f),Utils.getX(Button_Restart_onpause.button.active.background.width),Utils.getY(Button_Restart_onpause.button.active.background.height)),string.Empty))
 				{

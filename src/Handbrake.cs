@@ -35,9 +35,11 @@ public class Handbrake : MonoBehaviour
 				Vector3 point = new Vector3(touch.position.x, (float)Screen.height - touch.position.y);
 				if (touch.phase == TouchPhase.Began && BrakeRect.Contains(point))
 				{
+					((CarController)GameObject.FindGameObjectWithTag("Maincar").GetComponent("CarController")).ApplyBrake();
 				}
 				if (touch.phase == TouchPhase.Ended && BrakeRect.Contains(point))
 				{
+					((CarController)GameObject.FindGameObjectWithTag("Maincar").GetComponent("CarController")).EndBrake();
 				}
 				num++;
 			}

@@ -21,6 +21,7 @@ public class LightController : MonoBehaviour
 	{
 		foreach (GameObject bulb in BackLights)
 		{
+			bulb.SetActive(true);
 		}
 	}
 
@@ -28,6 +29,7 @@ public class LightController : MonoBehaviour
 	{
 		foreach (GameObject bulb in BackLights)
 		{
+			bulb.SetActive(false);
 		}
 	}
 }

@@ -68,6 +68,7 @@ public class NewMainMenu : MonoBehaviour
 
     public void MoreApps()
     {
+        AGameUtils.moreAppsLink();
     }
 
     void Active(bool t)

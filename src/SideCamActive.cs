@@ -21,7 +21,7 @@ public class SideCamActive : MonoBehaviour {
 			sideCam.SetActive(true);
 		}
 	}
-	void onTriggerStay(Collider other){
+	void OnTriggerStay(Collider other){
 		if (other.GetComponent<Collider> ().tag == "CarAnchor") {
 			stay = true;
 		}

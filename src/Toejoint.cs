@@ -15,7 +15,7 @@ public class Toejoint : MonoBehaviour {
 		loci = false;
 	}
 
-	void onTriggerExit(Collider other){
+	void OnTriggerExit(Collider other){
 		if (other.GetComponent<Collider> ().tag == "side") {
 			SideCamera.SetActive(false);		
 		}

@@ -97,8 +97,9 @@ public class TruckDetection : MonoBehaviour {
 			this.gameObject.SetActive(false);
 		}
 		if(hit.collider.CompareTag("parkingover")){
-			// Freezing the body holds the vehicle in place while the game over message with code 2
-			// is shown.
+			// The marker is switched off so game over with code 2 is sent once; freezing the body
+			// holds the vehicle in place while its message is shown.
+			hit.collider.gameObject.SetActive(false);
 			GetComponent<Rigidbody>().isKinematic=true;
 			GameObject.Find("_GameManager").GetComponent<GameController>().GameOverMessage(2);
 				}

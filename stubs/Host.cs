@@ -29,8 +29,15 @@ namespace StandIn
 		/// <summary>A click for IMGUI buttons, in GUI coordinates (y down); it lasts until the end of the next frame.</summary>
 		public static Vector2? click;
 
-		/// <summary>Clears all state: objects, time, input, levels, resources, ads and the saved prefs in prefsFile.</summary>
-		public static void Reset(string prefsFile = null)
+		/// <summary>The file that keeps PlayerPrefs between runs.</summary>
+		public static string prefsFile
+		{
+			get => PlayerPrefs.file;
+			set { PlayerPrefs.file = value; PlayerPrefs.Unload(); }
+		}
+
+		/// <summary>Clears the state of a run: objects, time, input, levels, resources and ads. PlayerPrefs stay.</summary>
+		public static void Reset()
 		{
 			objects.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); levels.Clear();
 			openedUrls.Clear(); errors.Clear(); GUI.drawn.Clear(); Gizmos.lines.Clear(); AndroidJavaObject.calls.Clear();
@@ -43,9 +50,6 @@ namespace StandIn
 			Input.keys.Clear(); Input.keysBefore.Clear(); Input.keysDown.Clear(); Input.axes.Clear(); Input.touchList = new Touch[0];
 			UnityEngine.EventSystems.EventSystem.current = null; RenderSettings.fogDensity = 0;
 			GUI.skin = null; GUI.enabled = true;
-			if (prefsFile != null) PlayerPrefs.file = prefsFile;
-			PlayerPrefs.Unload();
-			PlayerPrefs.DeleteAll();
 		}
 
 		/// <summary>Registers a level of the build by index, with the builder that makes its scene.</summary>
@@ -96,13 +100,13 @@ namespace StandIn
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			Input.BeginFrame();
-			foreach (var b in Running()) if (!b.started) { b.started = true; Call(b, "Start"); }
+			foreach (var b in Running()) Started(b);
 			if (Time.deltaTime > 0)
 			{
-				foreach (var b in Running()) Call(b, "FixedUpdate");
+				foreach (var b in Running()) Message(b, "FixedUpdate");
 				Physics.Step(Time.deltaTime);
 			}
-			foreach (var b in Running()) Call(b, "Update");
+			foreach (var b in Running()) Message(b, "Update");
 			foreach (var c in coroutines.ToArray())
 				if (!c.done && c.owner && c.owner.gameObject.activeInHierarchy && c.lastFrame != frame && Time.time >= c.wakeTime && (c.waitFor == null || c.waitFor.done))
 					Resume(c);
@@ -112,9 +116,9 @@ namespace StandIn
 				invokes.Remove(call);
 				if (call.owner) Call(call.owner, call.method);
 			}
-			foreach (var b in Running()) Call(b, "LateUpdate");
+			foreach (var b in Running()) Message(b, "LateUpdate");
 			GUI.drawn.Clear();
-			foreach (var b in Running()) Call(b, "OnGUI");
+			foreach (var b in Running()) Message(b, "OnGUI");
 			click = null;
 			foreach (var d in doomed.Where(d => Time.time >= d.time).ToArray())
 			{
@@ -127,6 +131,20 @@ namespace StandIn
 				pendingLevel = null;
 				Load(level);
 			}
+		}
+
+		// Start comes once, before the first of a behaviour's frame messages, even when it came alive mid-frame.
+		static void Started(Behaviour b)
+		{
+			if (b.started) return;
+			b.started = true;
+			Call(b, "Start");
+		}
+
+		static void Message(Behaviour b, string name)
+		{
+			Started(b);
+			if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, name);
 		}
 
 		static Behaviour[] Running() => components.OfType<Behaviour>()

@@ -12,7 +12,9 @@ public abstract class Scene
 {
 	protected Scene()
 	{
-		Host.Reset(Path.Combine(Path.GetTempPath(), "stand-in-tests", "PlayerPrefs.txt"));
+		Host.Reset();
+		Host.prefsFile = Path.Combine(Path.GetTempPath(), "stand-in-tests", "PlayerPrefs.txt");
+		PlayerPrefs.DeleteAll();
 		GameController.isGameover = GameController.isPaused = GameController.FromReturn = false;
 		Counter.Complete = Counter.IsCameraAnimated = false;
 	}
