@@ -29,9 +29,10 @@ public class ExcavatorDetection : MonoBehaviour
 			}
 
 			// A shift parking hit snaps the excavator onto the spot's first child and ends the
-			// level as complete.
+			// level as complete; the spot is switched off so that happens once.
 			if (hit.collider.tag == "shiftparking")
 			{
+				hit.collider.gameObject.SetActive(false);
 				GetComponent<Rigidbody>().isKinematic = true;
 				transform.position = hit.collider.transform.GetChild(0).position;
 				transform.rotation = hit.collider.transform.GetChild(0).rotation;

@@ -13,10 +13,11 @@ public class SnowDetection : MonoBehaviour {
 	void Update () {
 		// Fog density is reset every frame, so any other change to it lasts at most one frame.
 		RenderSettings.fogDensity = 0.04f;
-		// Ground tagged "parking" within 5 units below freezes the body and reports result 2, and
-		// does so on every frame it stays there.
+		// Ground tagged "parking" within 5 units below is switched off, so result 2 is reported
+		// once, and the body freezes.
 		if (Physics.Raycast (transform.position, Vector3.down, out hit, 5f)) {
 						if (hit.collider.tag == "parking") {
+				hit.collider.gameObject.SetActive(false);
 				GetComponent<Rigidbody>().isKinematic = true;
 				GameObject.Find("UiCamera").GetComponent<GameController>().GameOverMessage(2);
 
