@@ -282,4 +282,186 @@ public class MachineTests : Scene
 		Host.Step();
 		Assert.True(GameController.isGameover);
 	}
+
+	[Fact]
+	public void SnowClearing()
+	{
+		Host.Level(3, "Level6");
+		var game = BuildGame("UiCamera");
+		Host.Step();
+		game.OkBtnClick();
+		var blower = Box("Blower", new Vector3(0, 3, 0)).AddComponent<SnowDraging>();
+		blower.Snow = Make("Snow", active: false);
+		blower.Loader = Make("Loader", active: false);
+		blower.sm = Add<SmoothFollow>("Camera");
+		blower.HeapPick = Make("HeapPick", active: false);
+		blower.LoaderControls = Make("LoaderControls", active: false);
+		blower.mapPointer = Add<SmoothFollow>("MapPointer");
+		blower.ParkingPointer = Add<SmoothFollow>("ParkingPointer");
+		blower.Parking = Make("Parking");
+		var patch = Plane("Patch", new Vector3(0, 3, 0.5f), "clean");
+		Make("Cleared", active: false).transform.parent = patch.transform;
+		Host.Step(2);
+		Assert.False(patch.GetComponent<MeshRenderer>().enabled);
+		Assert.True(patch.transform.GetChild(0).gameObject.activeSelf && blower.Snow.activeSelf);
+		blower.transform.position = new Vector3(10, 3, 0);
+		Host.Step();
+		Assert.False(blower.Snow.activeSelf);
+
+		Box("Change", new Vector3(10, 0, 0), "parkchange");
+		Host.Step();
+		Assert.False(blower.gameObject.activeSelf);
+		Assert.True(blower.Loader.activeSelf && blower.HeapPick.activeSelf && blower.LoaderControls.activeSelf);
+		Assert.Same(blower.Loader.transform, blower.sm.target);
+		Assert.Same(blower.Loader.transform, blower.mapPointer.target);
+		Assert.Same(blower.Parking.transform, blower.ParkingPointer.target);
+		Assert.True(game.MissionDialoug.activeSelf);
+		Assert.Same(game.Missions[1], game.MissionDialoug.GetComponent<Image>().sprite);
+		game.OkBtnClick();
+
+		var loader = Box("Loader", new Vector3(30, 3, 0));
+		loader.AddComponent<Rigidbody>();
+		loader.AddComponent<SnowDetection>();
+		Box("Parking", new Vector3(30, 0, 0), "parking");
+		Host.Step();
+		Assert.True(loader.GetComponent<Rigidbody>().isKinematic && GameController.isGameover);
+		Host.Seconds(1.6f);
+		Assert.True(game.Gamedialoge.activeSelf);
+		Assert.Equal(1000, PlayerPrefs.GetInt("Score"));
+	}
+
+	[Fact]
+	public void SnowHeapsAndScoop()
+	{
+		var plough = Box("Plough", new Vector3(0, 10, 0)).AddComponent<SnowDetection>();
+		plough.InsideHeap = Make("InsideHeap", active: false);
+		plough.InsideLoader = Make("InsideLoader", active: false);
+		var snow = Plane("Snow", new Vector3(0, 10, 0.5f), "snowclean");
+		Box("Holder", new Vector3(0, 10, -0.5f), "holder");
+		Host.Step();
+		Assert.Equal(0.04f, RenderSettings.fogDensity);
+		Assert.False(snow.activeSelf);
+		Assert.True(plough.InsideHeap.activeSelf);
+		Plane("LoaderBay", new Vector3(0.5f, 10, 0), "loader");
+		Host.Step();
+		Assert.True(plough.InsideLoader.activeSelf);
+		Assert.False(plough.gameObject.activeSelf);
+
+		Make("PloughTruck", "ploughtruck");
+		var heap = Make("Heap");
+		heap.AddComponent<Rigidbody>();
+		heap.AddComponent<SnowHeap>();
+		heap.transform.position = new Vector3(0, 0, 20);
+		Host.Step();
+		Assert.True(heap.GetComponent<Rigidbody>().isKinematic);
+		heap.transform.position = new Vector3(0, 0, 11);
+		Host.Step();
+		Assert.False(heap.GetComponent<Rigidbody>().isKinematic);
+
+		var scoop = Add<ScoopUp>("Scoop");
+		scoop.InsideHeap = Make("Filled", active: false);
+		scoop.OutsideHeap = Make("Pile");
+		var pile = Box("PileAhead", new Vector3(0, 0, 2.5f), "heap");
+		Host.Step();
+		Assert.False(scoop.InsideHeap.activeSelf);
+		pile.transform.position = new Vector3(0, 0, 1.5f);
+		Host.Step();
+		Assert.True(scoop.InsideHeap.activeSelf);
+		Assert.False(scoop.OutsideHeap.activeSelf);
+	}
+
+	static GameObject Spot(string name, Vector3 position, string tag)
+	{
+		var spot = Box(name, position, tag);
+		var pose = Make("Pose").transform;
+		pose.parent = spot.transform;
+		pose.localPosition = new Vector3(1, 1, 1);
+		pose.localRotation = Quaternion.Euler(0, 90, 0);
+		return spot;
+	}
+
+	[Fact]
+	public void ParkingAndHandOver()
+	{
+		var truck = Box("Truck", new Vector3(0, 2, 0));
+		truck.AddComponent<Rigidbody>();
+		var detection = truck.AddComponent<TruckDetection>();
+		detection.HullController = Make("Hull", active: false);
+		detection.VehicleDirection = Make("Direction");
+		detection.NextArrow = Make("NextArrow", active: false);
+		detection.SF = Add<SmoothFollow>("Camera");
+		detection.Sfold = Add<SmoothFollowOld>("SecondCamera");
+		detection.NextVehicle = Make("NextVehicle", active: false);
+		detection.NextControls = Make("NextControls", active: false);
+		detection.NextParking = Make("NextParking", active: false);
+		detection.Mud = Make("Mud", active: false);
+		detection.next_target_obj = Make("NextTarget");
+		detection.mud_arrow = Make("MudArrow", active: false);
+		var start = Spot("Start", Vector3.zero, "startparking");
+		Host.Step();
+		Assert.False(start.activeSelf || detection.VehicleDirection.activeSelf);
+		Assert.Equal(new Vector3(1, 1, 1), truck.transform.position);
+		Assert.Equal(90, truck.transform.eulerAngles.y, 1);
+		Assert.True(detection.HullController.activeSelf && detection.NextArrow.activeSelf && truck.GetComponent<Rigidbody>().isKinematic);
+		Host.Seconds(1.9f);
+		Assert.True(truck.GetComponent<Rigidbody>().isKinematic);
+		Host.Seconds(0.2f);
+		Assert.False(truck.GetComponent<Rigidbody>().isKinematic);
+
+		Spot("Shift", new Vector3(1, -1, 1), "shiftparking");
+		Host.Step();
+		Assert.True(detection.NextVehicle.activeSelf && detection.NextControls.activeSelf && detection.NextParking.activeSelf && detection.Mud.activeSelf && detection.mud_arrow.activeSelf);
+		Assert.False(detection.HullController.activeSelf);
+		Assert.Same(detection.next_target_obj.transform, detection.SF.target);
+		Assert.Same(detection.next_target_obj.transform, detection.Sfold.target);
+	}
+
+	[Fact]
+	public void ParkingOfTheOtherMachines()
+	{
+		var game = BuildGame();
+		Host.Step();
+		game.OkBtnClick();
+		var roller = Box("Roller", new Vector3(0, 2, 0)).AddComponent<RollerDetection>();
+		roller.gameObject.AddComponent<Rigidbody>();
+		roller.arrow = Make("Arrow");
+		roller.next_vehicle = Make("NextVehicle", active: false);
+		roller.next_parking = Make("NextParking", active: false);
+		roller.next_arrow = Make("NextArrow", active: false);
+		roller.sf = Add<SmoothFollow>("Camera");
+		roller.sf_old = Add<SmoothFollowOld>("SecondCamera");
+		Spot("RollerShift", Vector3.zero, "shiftparking");
+		var crane = Box("Crane", new Vector3(20, 2, 0));
+		crane.AddComponent<Rigidbody>();
+		crane.AddComponent<CraneDetection>();
+		Spot("CraneStart", new Vector3(20, 0, 0), "startparking");
+		var harvester = Box("Harvester", new Vector3(40, 2, 0)).AddComponent<HarvestDetection>();
+		harvester.gameObject.AddComponent<Rigidbody>();
+		harvester.start_parking = Make("StartParking", active: false);
+		harvester.start_arrow = Make("StartArrow", active: false);
+		var arrow = Plane("Arrow", new Vector3(60, 0, 0), "Untagged").AddComponent<DirectionalArrows>();
+		arrow.NextObj = Make("Next", active: false);
+		Box("Vehicle", new Vector3(60, 0, 0.5f), "vehicle");
+		Host.Step();
+		Assert.False(roller.gameObject.activeSelf);
+		Assert.True(roller.next_vehicle.activeSelf && roller.next_parking.activeSelf && roller.next_arrow.activeSelf);
+		Assert.Same(roller.next_vehicle.transform, roller.sf.target);
+		Assert.Same(roller.next_vehicle.transform, roller.sf_old.target);
+		Assert.Equal(new Vector3(21, 1, 1), crane.transform.position);
+		Assert.True(crane.GetComponent<Rigidbody>().isKinematic);
+		Assert.True(harvester.start_parking.activeSelf && harvester.start_arrow.activeSelf);
+		Assert.False(arrow.gameObject.activeSelf);
+		Assert.True(arrow.NextObj.activeSelf);
+
+		var excavator = Box("Excavator", new Vector3(80, 2, 0));
+		excavator.AddComponent<Rigidbody>();
+		excavator.AddComponent<ExcavatorDetection>();
+		Spot("ExcavatorShift", new Vector3(80, 0, 0), "shiftparking");
+		Box("HarvestEnd", new Vector3(40, 0, 0), "parkingover");
+		Host.Step();
+		Assert.Equal(new Vector3(81, 1, 1), excavator.transform.position);
+		Assert.True(GameController.isGameover);
+		Host.Seconds(1.6f);
+		Assert.Equal(1000, PlayerPrefs.GetInt("Score"));
+	}
 }
