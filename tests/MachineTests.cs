@@ -457,11 +457,13 @@ public class MachineTests : Scene
 		excavator.AddComponent<Rigidbody>();
 		excavator.AddComponent<ExcavatorDetection>();
 		Spot("ExcavatorShift", new Vector3(80, 0, 0), "shiftparking");
-		Box("HarvestEnd", new Vector3(40, 0, 0), "parkingover");
 		Host.Step();
 		Assert.Equal(new Vector3(81, 1, 1), excavator.transform.position);
 		Assert.True(GameController.isGameover);
 		Host.Seconds(1.6f);
 		Assert.Equal(1000, PlayerPrefs.GetInt("Score"));
+		var end = Box("HarvestEnd", new Vector3(40, 0, 0), "parkingover");
+		Host.Step();
+		Assert.False(end.activeSelf);
 	}
 }
