@@ -10,6 +10,7 @@ public class iTween : MonoBehaviour
 	public enum EaseType { easeOutElastic, easeInOutElastic }
 
 	bool scale, stopped;
+	Hashtable args;
 	Vector3 from, to;
 	float duration, elapsed;
 	EaseType ease;
@@ -28,25 +29,27 @@ public class iTween : MonoBehaviour
 
 	static void Launch(GameObject target, Hashtable args, bool scale)
 	{
-		// A new tween of the same kind replaces the one under way.
-		foreach (var running in target.GetComponentsInChildren<iTween>())
-			if (running.gameObject == target && running.scale == scale && !running.stopped)
-			{
-				running.stopped = true;
-				Destroy(running);
-			}
-		Vector3 start = scale ? target.transform.localScale : target.transform.position;
-		Vector3 end = start;
-		if (args.ContainsKey("x")) end.x = Convert.ToSingle(args["x"]);
-		if (args.ContainsKey("y")) end.y = Convert.ToSingle(args["y"]);
 		var tween = target.AddComponent<iTween>();
 		tween.scale = scale;
-		tween.from = start;
-		tween.to = end;
+		tween.args = args;
 		tween.duration = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
 		tween.ease = args.ContainsKey("easetype") ? (EaseType)args["easetype"] : EaseType.easeOutElastic;
 		tween.oncomplete = args["oncomplete"] as string;
 		tween.oncompletetarget = args["oncompletetarget"] as GameObject ?? target;
+	}
+
+	// A tween takes its start value when it starts, and replaces the one of the same kind under way.
+	void Start()
+	{
+		from = to = scale ? transform.localScale : transform.position;
+		if (args.ContainsKey("x")) to.x = Convert.ToSingle(args["x"]);
+		if (args.ContainsKey("y")) to.y = Convert.ToSingle(args["y"]);
+		foreach (var running in GetComponentsInChildren<iTween>())
+			if (running != this && running.gameObject == gameObject && running.scale == scale && !running.stopped)
+			{
+				running.stopped = true;
+				Destroy(running);
+			}
 	}
 
 	void Update()
