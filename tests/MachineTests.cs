@@ -322,12 +322,13 @@ public class MachineTests : Scene
 		var loader = Box("Loader", new Vector3(30, 3, 0));
 		loader.AddComponent<Rigidbody>();
 		loader.AddComponent<SnowDetection>();
+		game.Win = new AudioClip();
 		Box("Parking", new Vector3(30, 0, 0), "parking");
 		Host.Step();
 		Assert.True(loader.GetComponent<Rigidbody>().isKinematic && GameController.isGameover);
 		Host.Seconds(1.6f);
 		Assert.True(game.Gamedialoge.activeSelf);
-		Assert.Equal(1000, PlayerPrefs.GetInt("Score"));
+		Assert.Single(game.GetComponent<AudioSource>().oneShots, game.Win);
 	}
 
 	[Fact]
@@ -375,7 +376,7 @@ public class MachineTests : Scene
 		var spot = Box(name, position, tag);
 		var pose = Make("Pose").transform;
 		pose.parent = spot.transform;
-		pose.localPosition = new Vector3(1, 1, 1);
+		pose.localPosition = new Vector3(0, 1, 0);
 		pose.localRotation = Quaternion.Euler(0, 90, 0);
 		return spot;
 	}
@@ -383,6 +384,10 @@ public class MachineTests : Scene
 	[Fact]
 	public void ParkingAndHandOver()
 	{
+		var game = BuildGame();
+		game.Win = new AudioClip();
+		Host.Step();
+		game.OkBtnClick();
 		var truck = Box("Truck", new Vector3(0, 2, 0));
 		truck.AddComponent<Rigidbody>();
 		var detection = truck.AddComponent<TruckDetection>();
@@ -400,7 +405,7 @@ public class MachineTests : Scene
 		var start = Spot("Start", Vector3.zero, "startparking");
 		Host.Step();
 		Assert.False(start.activeSelf || detection.VehicleDirection.activeSelf);
-		Assert.Equal(new Vector3(1, 1, 1), truck.transform.position);
+		Assert.Equal(new Vector3(0, 1, 0), truck.transform.position);
 		Assert.Equal(90, truck.transform.eulerAngles.y, 1);
 		Assert.True(detection.HullController.activeSelf && detection.NextArrow.activeSelf && truck.GetComponent<Rigidbody>().isKinematic);
 		Host.Seconds(1.9f);
@@ -408,18 +413,24 @@ public class MachineTests : Scene
 		Host.Seconds(0.2f);
 		Assert.False(truck.GetComponent<Rigidbody>().isKinematic);
 
-		Spot("Shift", new Vector3(1, -1, 1), "shiftparking");
+		Spot("Shift", new Vector3(0, -1, 0), "shiftparking");
 		Host.Step();
 		Assert.True(detection.NextVehicle.activeSelf && detection.NextControls.activeSelf && detection.NextParking.activeSelf && detection.Mud.activeSelf && detection.mud_arrow.activeSelf);
 		Assert.False(detection.HullController.activeSelf);
 		Assert.Same(detection.next_target_obj.transform, detection.SF.target);
 		Assert.Same(detection.next_target_obj.transform, detection.Sfold.target);
+
+		Box("End", new Vector3(0, -2, 0), "parkingover");
+		Host.Seconds(1.6f);
+		Assert.True(game.Gamedialoge.activeSelf);
+		Assert.Single(game.GetComponent<AudioSource>().oneShots, game.Win);
 	}
 
 	[Fact]
 	public void ParkingOfTheOtherMachines()
 	{
 		var game = BuildGame();
+		game.Win = new AudioClip();
 		Host.Step();
 		game.OkBtnClick();
 		var roller = Box("Roller", new Vector3(0, 2, 0)).AddComponent<RollerDetection>();
@@ -447,7 +458,7 @@ public class MachineTests : Scene
 		Assert.True(roller.next_vehicle.activeSelf && roller.next_parking.activeSelf && roller.next_arrow.activeSelf);
 		Assert.Same(roller.next_vehicle.transform, roller.sf.target);
 		Assert.Same(roller.next_vehicle.transform, roller.sf_old.target);
-		Assert.Equal(new Vector3(21, 1, 1), crane.transform.position);
+		Assert.Equal(new Vector3(20, 1, 0), crane.transform.position);
 		Assert.True(crane.GetComponent<Rigidbody>().isKinematic);
 		Assert.True(harvester.start_parking.activeSelf && harvester.start_arrow.activeSelf);
 		Assert.False(arrow.gameObject.activeSelf);
@@ -458,10 +469,10 @@ public class MachineTests : Scene
 		excavator.AddComponent<ExcavatorDetection>();
 		Spot("ExcavatorShift", new Vector3(80, 0, 0), "shiftparking");
 		Host.Step();
-		Assert.Equal(new Vector3(81, 1, 1), excavator.transform.position);
+		Assert.Equal(new Vector3(80, 1, 0), excavator.transform.position);
 		Assert.True(GameController.isGameover);
 		Host.Seconds(1.6f);
-		Assert.Equal(1000, PlayerPrefs.GetInt("Score"));
+		Assert.Single(game.GetComponent<AudioSource>().oneShots, game.Win);
 		var end = Box("HarvestEnd", new Vector3(40, 0, 0), "parkingover");
 		Host.Step();
 		Assert.False(end.activeSelf);

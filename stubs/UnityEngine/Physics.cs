@@ -199,8 +199,10 @@ namespace UnityEngine
 				}
 			foreach (var pair in now)
 				Send(pair.Key.Item1, pair.Key.Item2, pair.Value, touching.ContainsKey(pair.Key) ? "Stay" : "Enter");
+			// As in Unity, a contact that ends because a collider was switched off or destroyed sends no Exit.
+			var stillLive = new HashSet<Collider>(live);
 			foreach (var pair in touching.Where(p => !now.ContainsKey(p.Key)).ToArray())
-				if (pair.Key.Item1 && pair.Key.Item2) Send(pair.Key.Item1, pair.Key.Item2, pair.Value, "Exit");
+				if (stillLive.Contains(pair.Key.Item1) && stillLive.Contains(pair.Key.Item2)) Send(pair.Key.Item1, pair.Key.Item2, pair.Value, "Exit");
 			touching.Clear();
 			foreach (var pair in now) touching[pair.Key] = pair.Value;
 		}
