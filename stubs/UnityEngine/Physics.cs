@@ -84,7 +84,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Collider collider { get; internal set; }
 		public Transform transform => collider.transform;
 	}
@@ -100,7 +99,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 		public ContactPoint[] contacts { get; internal set; }
 	}
 
@@ -122,7 +120,7 @@ namespace UnityEngine
 				if (d >= 0 && d <= best)
 				{
 					best = d;
-					hitInfo = new RaycastHit { collider = c, distance = d, point = origin + dir * d };
+					hitInfo = new RaycastHit { collider = c, point = origin + dir * d };
 				}
 			}
 			return hitInfo.collider != null;
