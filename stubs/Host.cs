@@ -68,7 +68,7 @@ namespace StandIn
 		}
 
 		/// <summary>Makes objects as a scene load does: Awake and OnEnable come once the builder has wired them.</summary>
-		public static void Build(Action build)
+		static void Build(Action build)
 		{
 			building++;
 			try { build(); }
