@@ -5,17 +5,10 @@ using Xunit;
 
 public class LevelFlowTests : Scene
 {
-	static GameObject[] Hidden(int count)
-	{
-		var list = new GameObject[count];
-		for (int i = 0; i < count; i++) list[i] = Make("Part" + i, active: false);
-		return list;
-	}
-
 	static LevelManager AddLevels(GameController game)
 	{
 		var levels = game.gameObject.AddComponent<LevelManager>();
-		levels.Levels = Hidden(5);
+		levels.Levels = Hidden("Part", 5);
 		levels.Level4Objs = Make("Level4Objs", active: false);
 		levels.Level9Objs = Make("Level9Objs", active: false);
 		levels.StoreDialogue = Make("Store", active: false);
@@ -30,7 +23,7 @@ public class LevelFlowTests : Scene
 		var game = BuildGame();
 		var levels = AddLevels(game);
 		var vehicles = game.gameObject.AddComponent<MyVehicleManager>();
-		vehicles.Vehicles = Hidden(5);
+		vehicles.Vehicles = Hidden("Part", 5);
 		vehicles.sf = Add<SmoothFollow>("Camera");
 		vehicles.sf_old = Add<SmoothFollowOld>("SecondCamera");
 		vehicles.plough_component = Make("Plough", active: false);

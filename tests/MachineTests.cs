@@ -222,13 +222,6 @@ public class MachineTests : Scene
 		Assert.Equal(RigidbodyConstraints.None, pickup.Dumper.GetComponent<Rigidbody>().constraints);
 	}
 
-	static GameObject[] Hidden(string name, int count)
-	{
-		var list = new GameObject[count];
-		for (int i = 0; i < count; i++) list[i] = Make(name + i, active: false);
-		return list;
-	}
-
 	[Fact]
 	public void MudPickAndDrop()
 	{

@@ -27,6 +27,13 @@ public abstract class Scene
 		return go;
 	}
 
+	protected static GameObject[] Hidden(string name, int count)
+	{
+		var list = new GameObject[count];
+		for (int i = 0; i < count; i++) list[i] = Make(name + i, active: false);
+		return list;
+	}
+
 	protected static T Add<T>(string name, string tag = "Untagged") where T : Component => Make(name, tag).AddComponent<T>();
 
 	/// <summary>An object with a box collider, as a scene's solid or marker.</summary>
