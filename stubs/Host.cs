@@ -172,10 +172,15 @@ namespace StandIn
 			}
 			catch (TargetInvocationException e)
 			{
-				errors.Add(e.InnerException);
-				Console.Error.WriteLine(e.InnerException);
+				Fail(e.InnerException);
 			}
 			return true;
+		}
+
+		static void Fail(Exception e)
+		{
+			errors.Add(e);
+			Debug.LogError(e);
 		}
 
 		/// <summary>Brings an object's behaviours in line with its state: Awake, OnEnable and OnDisable.</summary>
@@ -211,8 +216,7 @@ namespace StandIn
 			catch (Exception e)
 			{
 				c.done = true;
-				errors.Add(e);
-				Console.Error.WriteLine(e);
+				Fail(e);
 				return;
 			}
 			c.wakeTime = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
