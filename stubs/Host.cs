@@ -107,10 +107,11 @@ namespace StandIn
 				Physics.Step(Time.deltaTime);
 			}
 			foreach (var b in Running()) Message(b, "Update");
+			// As in Unity, a coroutine ends with its object: destroyed or switched off.
+			coroutines.RemoveAll(c => c.done || !c.owner || !c.owner.gameObject.activeInHierarchy);
 			foreach (var c in coroutines.ToArray())
-				if (!c.done && c.owner && c.owner.gameObject.activeInHierarchy && c.lastFrame != frame && Time.time >= c.wakeTime && (c.waitFor == null || c.waitFor.done))
+				if (!c.done && c.lastFrame != frame && Time.time >= c.wakeTime && (c.waitFor == null || c.waitFor.done))
 					Resume(c);
-			coroutines.RemoveAll(c => c.done || !c.owner);
 			foreach (var call in invokes.Where(v => Time.time >= v.time).ToArray())
 			{
 				invokes.Remove(call);
