@@ -12,7 +12,8 @@ public class CropPickup : MonoBehaviour {
 	public static bool canPick = true;
 	// Use this for initialization
 	void Start () {
-	
+		total = 0;
+		canPick = true;
 	}
 	
 	// Update is called once per frame
@@ -30,8 +31,7 @@ public class CropPickup : MonoBehaviour {
 			canPick = false;
 			other.transform.parent = transform;
 			other.transform.localPosition = new Vector3(0,-0.05f,0);
-			// total is static and never reset here, so it keeps counting across scene reloads
-			// unless it is reset somewhere else.
+			// total is static; Start sets it back when the level is played again.
 			total++;
 		}
 	}

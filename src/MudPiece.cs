@@ -10,11 +10,12 @@ public class MudPiece : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-
+		currentMud = 0;
+		CurrentParking = 0;
 	}
 
 	/// <summary>
-	/// These two counters are static, so every MudPiece shares them.
+	/// These two counters are static, so every MudPiece shares them; Start sets them back for each play.
 	/// </summary>
 	private static int currentMud = 0;
 	public GameObject[] MudPlaced;

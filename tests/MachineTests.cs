@@ -182,41 +182,63 @@ public class MachineTests : Scene
 	[Fact]
 	public void HarvestAndBundles()
 	{
-		CropPickup.total = 3;
-		CropPickup.canPick = true;
+		var game = BuildGame();
+		Host.Step();
+		game.OkBtnClick();
+		CropPickup pickup = null;
+		void Layout()
+		{
+			pickup = Box("cranescoop", new Vector3(30, 0, 0)).AddComponent<CropPickup>();
+			pickup.sm = Add<SmoothFollow>("Camera");
+			pickup.smold = Add<SmoothFollowOld>("SecondCamera");
+			pickup.Dumper = Make("Dumper");
+			pickup.Dumper.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
+			pickup.EndParking = Make("EndParking", active: false);
+			pickup.crane_controller = Make("CraneControls");
+			pickup.long_crane = Add<Longcraneworking>("LongCrane");
+		}
+		GameObject Bundle()
+		{
+			var made = Plane("Bundle", new Vector3(10, 0, 0), "bundle");
+			made.AddComponent<CropDrop>().corresponding_obj = Make("Placed", active: false);
+			return made;
+		}
+		Layout();
 		Box("Cutter", Vector3.zero).AddComponent<CropHarvesting>();
 		var crop = Plane("Crop", new Vector3(0, 0, 0.5f), "crop");
-		var bundle = Plane("Bundle", new Vector3(10, 0, 0), "bundle");
+		var bundle = Bundle();
 		bundle.SetActive(false);
 		crop.AddComponent<ActivateBundle>().BundleObj = bundle;
-		var drop = bundle.AddComponent<CropDrop>();
-		drop.corresponding_obj = Make("Placed", active: false);
 		Host.Step();
 		Assert.False(crop.activeSelf);
 		Assert.True(bundle.activeSelf);
-
-		var scoop = Box("cranescoop", new Vector3(10, 0, 0.5f));
-		var pickup = scoop.AddComponent<CropPickup>();
-		pickup.sm = Add<SmoothFollow>("Camera");
-		pickup.smold = Add<SmoothFollowOld>("SecondCamera");
-		pickup.Dumper = Make("Dumper");
-		pickup.Dumper.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
-		pickup.EndParking = Make("EndParking", active: false);
-		pickup.crane_controller = Make("CraneControls");
-		pickup.long_crane = Add<Longcraneworking>("LongCrane");
+		pickup.transform.position = new Vector3(10, 0, 0.5f);
 		Host.Step();
-		Assert.Same(scoop.transform, bundle.transform.parent);
+		Assert.Same(pickup.transform, bundle.transform.parent);
 		Assert.Equal("Untagged", bundle.tag);
-		Assert.Equal(4, CropPickup.total);
 		Assert.False(CropPickup.canPick);
 
-		var dump = Plane("Dump", new Vector3(20, 0, 0), "dumpobj");
-		scoop.transform.position = new Vector3(20, 0, 0);
+		// Played again with a bundle held: the fourth bundle of the new play still hands over.
+		game.OnRestartClick();
 		Host.Step();
-		Assert.True(CropPickup.canPick);
-		Assert.Null(bundle.transform.parent);
-		Assert.False(bundle.activeSelf || dump.activeSelf || pickup.crane_controller.activeSelf || pickup.long_crane.enabled);
-		Assert.True(drop.corresponding_obj.activeSelf && pickup.EndParking.activeSelf);
+		Layout();
+		var dump = Plane("Dump", new Vector3(20, 0, 0), "dumpobj");
+		for (int i = 1; i <= 4; i++)
+		{
+			bundle = Bundle();
+			pickup.transform.position = new Vector3(10, 0, 0.5f);
+			Host.Step();
+			Assert.Same(pickup.transform, bundle.transform.parent);
+			Assert.Equal(i, CropPickup.total);
+			pickup.transform.position = new Vector3(20, 0, 0);
+			Host.Step();
+			Assert.True(CropPickup.canPick);
+			Assert.Null(bundle.transform.parent);
+			Assert.False(bundle.activeSelf);
+			Assert.True(bundle.GetComponent<CropDrop>().corresponding_obj.activeSelf);
+			Assert.Equal(i == 4, !dump.activeSelf && pickup.EndParking.activeSelf);
+		}
+		Assert.False(pickup.crane_controller.activeSelf || pickup.long_crane.enabled);
 		Assert.Same(pickup.Dumper.transform, pickup.sm.target);
 		Assert.Same(pickup.Dumper.transform, pickup.smold.target);
 		Assert.Equal(RigidbodyConstraints.None, pickup.Dumper.GetComponent<Rigidbody>().constraints);
@@ -237,20 +259,37 @@ public class MachineTests : Scene
 		Assert.Equal(new Vector3(0.6f, 0.6f, 0.5f), pile.transform.localScale);
 		Assert.True(pick.inside_child.activeSelf && PickMud.isPicked);
 
-		var piece = Plane("Piece", new Vector3(50, 0, 0), "Untagged").AddComponent<MudPiece>();
-		piece.Dust = Make("Dust", active: false);
-		piece.Dust.AddComponent<ParticleSystem>();
-		piece.MudPlaced = Hidden("Placed", 7);
-		piece.inside_mud_drop = Hidden("InsideDrop", 7);
-		piece.MudToPick = Hidden("ToPick", 7);
-		piece.Parking = Hidden("Parking", 7);
-		piece.RBVehicle = Make("Vehicle").AddComponent<Rigidbody>();
+		MudPiece piece = null;
+		void Layout()
+		{
+			piece = Plane("Piece", new Vector3(50, 0, 0), "Untagged").AddComponent<MudPiece>();
+			piece.Dust = Make("Dust", active: false);
+			piece.Dust.AddComponent<ParticleSystem>();
+			piece.MudPlaced = Hidden("Placed", 7);
+			piece.inside_mud_drop = Hidden("InsideDrop", 7);
+			piece.MudToPick = Hidden("ToPick", 7);
+			piece.Parking = Hidden("Parking", 7);
+			piece.RBVehicle = Make("Vehicle").AddComponent<Rigidbody>();
+		}
 		GameObject Drop(float z)
 		{
 			var place = Plane("MudDrop", new Vector3(50, 0, z), "muddrop");
 			Make("Mark").transform.parent = place.transform;
 			return place;
 		}
+		Layout();
+		Drop(0.5f);
+		Host.Seconds(1.8f);
+		Assert.True(piece.Parking[1].activeSelf);
+
+		// Played again, the drops start from the first pile and parking.
+		game.OnRestartClick();
+		Host.Step();
+		game = BuildGame();
+		Host.Step();
+		game.OkBtnClick();
+		Layout();
+		PickMud.isPicked = true;
 		for (int i = 0; i < 5; i++)
 		{
 			var place = Drop(0.5f);
