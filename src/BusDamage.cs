@@ -15,10 +15,12 @@ public class BusDamage : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		Life.text = Health.ToString();
-		// Checked every frame, so GameOverMessage(3) repeats each frame once health reaches zero.
+		// Checked every frame; once health reaches zero, GameOverMessage(3) is sent and the
+		// script switches itself off, so it is sent once.
 		if(Health <= 0){
 			
 			GameObject.Find("UiCamera").GetComponent<GameController>().GameOverMessage(3);
+			enabled = false;
 		}
 	}
 	void OnCollisionEnter (Collision other) {

@@ -305,11 +305,11 @@ public class GameController : MonoBehaviour
 			t.pause();
 		}
 		//Add the user level number
-		if (PlayerPrefs.GetInt("levels") <= Application.loadedLevel - 1)
+		if (PlayerPrefs.GetInt("levels") <= PlayerPrefs.GetInt("CurrentLevel") + 1)
 		{
-			// levels only rises while this scene is at or past the furthest level reached, so
-			// replays unlock nothing. For example, levels 2 on scene 3 gives 2 <= 2, so levels
-			// becomes 3.
+			// levels only rises while the level played is the furthest level reached, so
+			// replays unlock nothing. For example, levels 2 on CurrentLevel 1 gives 2 <= 2, so
+			// levels becomes 3.
 			PlayerPrefs.SetInt("levels", PlayerPrefs.GetInt("levels") + 1);
 		}
 

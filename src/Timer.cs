@@ -56,11 +56,12 @@ public class Timer : MonoBehaviour
 	void Update ()
 	{
 
-		// Toggle fires once for every timeDelay interval, and timeDelay is set only through
-		// SetTimeDuration. When it fires, result 1 is reported.
+		// Toggle fires once timeDelay plus incrementedTime has passed, and timeDelay is set only
+		// through SetTimeDuration. When it fires, result 1 is reported to the manager, which is
+		// "_GameManager" or "UiCamera".
 		if (Toggle () && !GameController.isGameover) {
 						PlayerPrefs.SetInt ("time", (int)seconds);
-						GameObject.Find ("_GameManager").GetComponent<GameController> ().GameOverMessage (1);
+						(GameObject.Find ("_GameManager") ?? GameObject.Find ("UiCamera")).GetComponent<GameController> ().GameOverMessage (1);
 				}
 		if (!isPaused && !GameController.isGameover) {
 						// Remaining time is the limit for build index minus 1, minus elapsed time,
@@ -134,7 +135,7 @@ public class Timer : MonoBehaviour
 	{
 		if (!isPaused) {
 					seconds = (Time.timeSinceLevelLoad - start - paused_seconds);
-				if (seconds - startTime >= timeDelay) {
+				if (seconds - startTime >= timeDelay + incrementedTime) {
 						// Moving startTime forward makes the next firing wait another full
 						// timeDelay.
 						startTime = seconds;

@@ -123,11 +123,13 @@ public class LevelFlowTests : Scene
 		Assert.False(game);
 	}
 
-	[Fact]
-	public void TimerAndTimeUp()
+	[Theory]
+	[InlineData("_GameManager")]
+	[InlineData("UiCamera")]
+	public void TimerAndTimeUp(string managerName)
 	{
 		PlayerPrefs.SetInt("Score", 700);
-		var game = BuildGame();
+		var game = BuildGame(managerName);
 		Host.Step();
 		game.OkBtnClick();
 		Host.Seconds(10);
@@ -136,15 +138,18 @@ public class LevelFlowTests : Scene
 		Host.Step();
 		Assert.Equal("600", TimerShows);
 
-		GameObject.Find("TimerGame").GetComponent<Timer>().SetTimeDuration(12);
-		Host.Seconds(2.1f);
+		Host.Step(599, 1);
+		Assert.Equal("1", TimerShows);
+		Assert.False(GameController.isGameover);
+		Host.Step(1, 1);
 		Assert.True(GameController.isGameover);
+		Assert.Empty(Host.errors);
 		Assert.False(game.Gamedialoge.activeSelf || game.BtnCarControls[0].activeSelf || game.UiItems[0].activeSelf || game.ControlsUi[0].activeSelf);
-		Host.Seconds(2);
+		Host.Seconds(2.1f);
 		Assert.True(game.Gamedialoge.activeSelf);
 		Assert.Same(game.TimeUp, game.Gamedialoge.GetComponent<Image>().sprite);
 		Assert.False(game.Nextbutton.activeSelf);
-		Assert.Equal("12 Sec", game.TimeScore.text);
+		Assert.Equal("610 Sec", game.TimeScore.text);
 		Assert.Equal("700", game.MoneyScore.text);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains((MoPubAds._interstitialOnGameOverId, MoPubAds._locOnGameOver), MoPubAds.shown);
@@ -162,7 +167,8 @@ public class LevelFlowTests : Scene
 	[Fact]
 	public void LevelComplete()
 	{
-		PlayerPrefs.SetInt("levels", 2);
+		PlayerPrefs.SetInt("levels", 4);
+		PlayerPrefs.SetInt("CurrentLevel", 3);
 		PlayerPrefs.SetInt("Score", 500);
 		var game = BuildGame();
 		Host.Step();
@@ -172,7 +178,7 @@ public class LevelFlowTests : Scene
 		Assert.True(dumper.GetComponent<Rigidbody>().isKinematic && GameController.isGameover);
 		Host.Seconds(1.6f);
 		Assert.True(game.Gamedialoge.activeSelf && game.Nextbutton.activeSelf);
-		Assert.Equal(3, PlayerPrefs.GetInt("levels"));
+		Assert.Equal(5, PlayerPrefs.GetInt("levels"));
 		Assert.Equal(1500, PlayerPrefs.GetInt("Score"));
 		Assert.Equal("1500", game.MoneyScore.text);
 		Assert.Equal(0, Time.timeScale);
@@ -181,7 +187,7 @@ public class LevelFlowTests : Scene
 	[Fact]
 	public void LevelCompleteOfAnEarlierLastLevel()
 	{
-		PlayerPrefs.SetInt("levels", 5);
+		PlayerPrefs.SetInt("levels", 11);
 		PlayerPrefs.SetInt("CurrentLevel", 9);
 		var game = BuildGame();
 		Host.Step();
@@ -190,7 +196,7 @@ public class LevelFlowTests : Scene
 		Host.Seconds(1.7f);
 		Assert.True(game.Gamedialoge.activeSelf);
 		Assert.False(game.Nextbutton.activeSelf);
-		Assert.Equal(5, PlayerPrefs.GetInt("levels"));
+		Assert.Equal(11, PlayerPrefs.GetInt("levels"));
 		Assert.Equal(1000, PlayerPrefs.GetInt("Score"));
 	}
 
@@ -206,6 +212,7 @@ public class LevelFlowTests : Scene
 	public void Crash()
 	{
 		var game = BuildGame("UiCamera");
+		game.Fail = new AudioClip();
 		Host.Step();
 		game.OkBtnClick();
 		var bus = Box("Bus", Vector3.zero);
@@ -223,6 +230,7 @@ public class LevelFlowTests : Scene
 		Host.Seconds(1.6f);
 		Assert.True(game.Gamedialoge.activeSelf);
 		Assert.Same(game.crashed, game.Gamedialoge.GetComponent<Image>().sprite);
+		Assert.Single(game.GetComponent<AudioSource>().oneShots, game.Fail);
 	}
 
 	[Fact]
