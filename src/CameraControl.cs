@@ -54,8 +54,9 @@ public class CameraControl : MonoBehaviour {
 			}
 		}
 		
-		// One pixel of vertical drag adds one degree to the pitch captured at touch start.
-		float TargetAngle = currentAngle.x+delta.y; // - to change the Direction Movement
+		// One pixel of vertical drag adds one degree to the pitch captured at touch start, read
+		// as -180..180 (localEulerAngles gives 0..360, so -19 reads 341).
+		float TargetAngle = (currentAngle.x > 180 ? currentAngle.x - 360 : currentAngle.x)+delta.y; // - to change the Direction Movement
 		Debug.Log(TargetAngle);
 		// Clamped to -19..20, with yaw and roll forced to zero.
 		transform.localEulerAngles = new Vector3(Mathf.Clamp(TargetAngle,-19.00f,20.00f), 0, 0);

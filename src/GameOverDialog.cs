@@ -122,13 +122,17 @@ public class GameOverDialog{
 			{
 				for (int i=0;i<3;i++)
 				{
+					GUI.DrawTexture(new Rect(separator,rect.y+Utils.getY(100f),Utils.getX(star.width),Utils.getY(star.height)),star);
 					separator+=Utils.getX(70f);
 				}
 				separator = Utils.getX(300f);
 				for (int i=0;i<3;i++)
 				{
 					if(i<=starsCounter)
+					{
+					GUI.DrawTexture(new Rect(separator,rect.y+Utils.getY(100f),Utils.getX(stars[i].width),Utils.getY(stars[i].height)),stars[i]);
 					separator+=Utils.getX(70f);
+					}
 				}
 				GUI.skin = button_next;
 				button_next.label.fontSize = (int)Utils.getX(27f);

@@ -15,9 +15,9 @@ public class ParticleSettings : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	  
-        // Game over with code 2 is sent once, on the first frame emitter 1's maxSize equals 0;
-        // fireFinished blocks repeats.
-        if (Pe[1].maxSize == 0&&fireFinished)
+        // Game over with code 2 is sent once, on the first frame emitter 1's maxSize is at or
+        // below 0; fireFinished blocks repeats.
+        if (Pe[1].maxSize <= 0&&fireFinished)
         {
             Debug.Log("fire finished");
             fireFinished = false;

@@ -130,16 +130,15 @@ public class CombatTests : Scene
 		var fire = Box("Fire", Vector3.zero, "Fire");
 		var settings = fire.AddComponent<ParticleSettings>();
 		settings.Pe = new[] { fire.AddComponent<ParticleEmitter>(), Make("Flames").AddComponent<ParticleEmitter>() };
-		foreach (var emitter in settings.Pe) emitter.maxSize = emitter.minSize = 0.018f;
+		foreach (var emitter in settings.Pe) emitter.maxSize = emitter.minSize = 0.27f;
 		settings.water = Make("Water");
 		settings.waterBtn = Make("WaterButton");
 		var hose = Add<WaterManager>("Hose");
 		Host.Step();
-		hose.SendMessage("OnParticleCollision", fire);
+		for (int i = 0; i < 29; i++) hose.SendMessage("OnParticleCollision", fire);
 		Host.Step();
 		Assert.Equal(0.009f, settings.Pe[1].maxSize, 5);
 		Assert.False(GameController.isGameover);
-		settings.Pe[1].maxSize = 0.009f;
 		hose.SendMessage("OnParticleCollision", fire);
 		Host.Step();
 		Assert.True(GameController.isGameover);

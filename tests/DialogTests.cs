@@ -117,11 +117,21 @@ public class DialogTests : Scene
 		dialog.Button_Next_OnClick += () => raised.Add("next");
 		dialog.Leader_board += () => raised.Add("board");
 		dialog.Show(1, 2);
+		var earned = Resources.Load("Game Over/texture_star1", typeof(Texture2D));
+		int Drawn(UnityEngine.Object texture)
+		{
+			GUI.drawn.Clear();
+			dialog.OnGUI();
+			return GUI.drawn.FindAll(d => d.texture == texture).Count;
+		}
+		Assert.Equal(0, Drawn(earned));
 		for (int i = 0; i < 4; i++)
 		{
 			Host.Seconds(0.51f);
 			dialog.Update();
+			Assert.Equal(Math.Min(i + 1, 2), Drawn(earned));
 		}
+		Assert.Equal(4, Drawn(Resources.Load("Game Over/texture_star2", typeof(Texture2D))));
 		Assert.Equal(new[] { "star", "star" }, raised);
 		raised.Clear();
 		Check(dialog.OnGUI, new Rect(360, 160, 880, 650), (335, 320, "restart"), (197, 320, "menu"), (472, 320, "next"), (330, 240, "board"));

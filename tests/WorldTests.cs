@@ -78,11 +78,21 @@ public class WorldTests : Scene
 
 		var control = Add<CameraControl>("Control");
 		Host.Step();
-		Host.Mouse(new Vector3(400, 240), true);
-		Host.Step();
-		Host.Mouse(new Vector3(400, 190), true);
-		Host.Step();
+		void Drag(float fromY, float toY)
+		{
+			Host.Mouse(new Vector3(400, fromY), true);
+			Host.Step();
+			Host.Mouse(new Vector3(400, toY), true);
+			Host.Step();
+			Host.Mouse(new Vector3(400, toY), false);
+			Host.Step();
+		}
+		Drag(240, 190);
 		Assert.Equal(20, control.transform.localEulerAngles.x, 1);
+		Drag(240, 279);
+		Assert.Equal(341, control.transform.localEulerAngles.x, 1);
+		Drag(240, 230);
+		Assert.Equal(351, control.transform.localEulerAngles.x, 1);
 
 		var touchLook = Add<TouchRectangle>("TouchLook");
 		touchLook.playerCamera = Add<Camera>("PlayerCamera");
