@@ -118,6 +118,7 @@ namespace StandIn
 				if (call.owner) Call(call.owner, call.method);
 			}
 			foreach (var b in Running()) Message(b, "LateUpdate");
+			foreach (var b in Running().Where(b => b.GetComponent<Camera>() is Camera c && c.enabled)) Message(b, "OnPreRender");
 			GUI.drawn.Clear();
 			foreach (var b in Running()) Message(b, "OnGUI");
 			click = null;

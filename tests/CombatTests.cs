@@ -112,12 +112,15 @@ public class CombatTests : Scene
 		var look = Add<TargetLook>("Turret");
 		var near = Box("Near", new Vector3(0, 0, -40)).AddComponent<EnemyHealth>();
 		var far = Box("Far", new Vector3(100, 0, 0)).AddComponent<EnemyHealth>();
+		look.AllEnemies = new[] { far.gameObject };
+		Host.Step();
 		look.AllEnemies = new[] { near.gameObject, far.gameObject };
 		Host.Step();
 		Assert.True(look.transform.forward.z < -0.99f);
 		near.destroyed = true;
 		Host.Step();
 		Assert.Equal(Quaternion.identity, look.transform.localRotation);
+		Assert.Empty(Host.errors);
 	}
 
 	[Fact]

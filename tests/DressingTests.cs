@@ -42,7 +42,7 @@ public class DressingTests : Scene
 		var blinker = Add<Lights>("Blinker");
 		blinker.light = Make("Light");
 		blinker.DipperDelay = 0.5f;
-		var reverse = Add<LightEnabled>("Camera");
+		var reverse = Add<Camera>("Camera").gameObject.AddComponent<LightEnabled>();
 		reverse.reverseLight = new[] { Add<Light>("Reverse") };
 		var path = Add<CustomPath>("Path");
 		path.pathObject = Make("PathObject");
@@ -60,7 +60,6 @@ public class DressingTests : Scene
 		Host.Step();
 		Assert.Equal(new Vector3(2, 0, 4), path.paths[2]);
 		Assert.False(bar.Bars.activeSelf);
-		reverse.SendMessage("OnPreRender");
 		Assert.False(reverse.reverseLight[0].enabled);
 		Assert.True(blinker.light.activeSelf);
 		Host.Seconds(0.6f);
@@ -72,7 +71,7 @@ public class DressingTests : Scene
 		Assert.True(bar.Bars.activeSelf);
 		Host.Seconds(6);
 		reverse.reverseLight[0].enabled = true;
-		reverse.SendMessage("OnPreRender");
+		Host.Step();
 		Assert.True(reverse.reverseLight[0].enabled);
 
 		var ways = Add<ShowWayPoints>("Ways");

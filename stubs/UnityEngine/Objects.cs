@@ -191,7 +191,8 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 		public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
-		public void LookAt(Transform target) => LookAt(target.position);
+		// As in Unity, a null or destroyed target leaves the rotation as it is.
+		public void LookAt(Transform target) { if (target) LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition)
 		{
 			if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
