@@ -9,9 +9,9 @@ public class CameraJerk : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Time.timeScale!=0){
-			// Each unpaused frame tips 3 degrees and queues a -3 undo 0.2 s later. Paused frames
-			// add neither.
+		if(Time.timeScale!=0 && !IsInvoking("RotatePlane")){
+			// An unpaused frame tips 3 degrees and queues a -3 undo 0.2 s later, unless an undo
+			// is still queued. Paused frames add neither.
 			transform.Rotate(3,0,0);
 			Invoke("RotatePlane",0.2f);
 		}

@@ -157,14 +157,15 @@ public class CarController : MonoBehaviour
         GetCollider(0).steerAngle = steer;
         GetCollider(1).steerAngle = steer;
 
-        // Braking zeroes motor torque only on wheels 2 and 3. Wheels 0 and 1 keep their last
-        // values.
+        // Braking zeroes motor torque on all four wheels.
         if (brake > 0)
         {
             GetCollider(0).brakeTorque = brake;
             GetCollider(1).brakeTorque = brake;
             GetCollider(2).brakeTorque = brake;
             GetCollider(3).brakeTorque = brake;
+            GetCollider(0).motorTorque = 0;
+            GetCollider(1).motorTorque = 0;
             GetCollider(2).motorTorque = 0;
             GetCollider(3).motorTorque = 0;
         }
@@ -174,8 +175,8 @@ public class CarController : MonoBehaviour
             GetCollider(1).brakeTorque = 0;
             GetCollider(2).brakeTorque = 0;
             GetCollider(3).brakeTorque = 0;
-            GetCollider(0).motorTorque = power;
-            GetCollider(1).motorTorque = power;
+            GetCollider(0).motorTorque = 0;
+            GetCollider(1).motorTorque = 0;
             GetCollider(2).motorTorque = power;
             GetCollider(3).motorTorque = power;
             if (isFourWheelDrive)

@@ -24,8 +24,9 @@ public class ChangeCameras : MonoBehaviour {
 		switch(totalCams){
 			
 			case 1:
-			// cam starts at 0, so camera 0 must start active and the others inactive.
-			if (cam == 0) {
+			// cam starts at 0, so camera 0 must start active and the others inactive. A single
+			// camera has nothing to switch to, so it stays on.
+			if (cam == 0 && totalCams>1) {
 								cam++;
 								AllCameras [1].SetActive (true);
 								AllCameras [0].SetActive (false);

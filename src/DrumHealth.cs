@@ -13,9 +13,9 @@ public class DrumHealth : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// Fire is turned on when exactly three bullet hits have been counted; once active, it
-		// stays active.
-		if (count == 3) {
+		// Fire is turned on once three bullet hits have been counted; once active, it stays
+		// active.
+		if (count >= 3) {
 				fire.SetActive(true);
 				}
 		

@@ -18,8 +18,9 @@ public class EnemyHealth : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	  // Triggers one time only, at exactly 12 hits; once keeps it from running again later.
-	  if(count == 12 && once == false) {
+	  // Triggers one time only, at 12 hits or more, as two hits can land in one frame; once
+	  // keeps it from running again later.
+	  if(count >= 12 && once == false) {
 			once = true;
 			fire.SetActive(true);
             StartCoroutine(DelayedUntagged());

@@ -116,10 +116,11 @@ public class GarageSelection : MonoBehaviour
 
 	public void BuyBtnClick()
 	{
-		if (status[current_component])
+		if (status[current_component] && PlayerPrefs.GetInt("Score") >= 1000 * (current_component + 1))
 		{
 			// 1000 is taken from the stored score before the confirm dialog opens; e.g. 2500
-			// becomes 1500.
+			// becomes 1500. Status is set only at Start, so the score is checked again against
+			// StoreScore's unlock step for this machine.
 			PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") - 1000);
 			BuyDialog.SetActive(true);
 		}

@@ -47,10 +47,10 @@ public class LevelLockedDialog {
                                       Utils.getX (button_sure.button.active.background.width),
                                       Utils.getY (button_sure.button.active.background.height)), string.Empty)) {
                 // Hides before raising sound_click, so the dialog is already closed even if the
-                // handler throws or no one subscribed.
+                // handler throws; with no one subscribed nothing is raised.
                 this.Hide();
                 Debug.Log("HIDE");
-                this.sound_click();
+                this.sound_click?.Invoke();
             }
         }
     }

@@ -17,7 +17,7 @@ public class PathShow : MonoBehaviour {
             if (i > 1 && AllPaths[i] != transform)
             {
                 int top = i-1;
-                Gizmos.color = Color.blue;
+                Gizmos.color = Cgizmoz;
                 Gizmos.DrawLine(AllPaths[top].position, AllPaths[i].position);
             }
 

@@ -67,7 +67,7 @@ public class ShakeAndSeed : MonoBehaviour
 
 	void OnTriggerExit(Collider other)
 	{
-		if (other.CompareTag("waterplane"))
+		if (other.CompareTag("waterplane") || other.CompareTag("mudplane"))
 		{
 			shake = false;
 		}

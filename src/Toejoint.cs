@@ -54,8 +54,9 @@ public class Toejoint : MonoBehaviour {
 				SideCamera.SetActive(false);
 				cameraPoint.SetActive(false);
 				// Removing the anchor, back wheels, cameras and this script keeps the hitch from
-				// being created again.
+				// being created again; the loop stops, as Destroy waits for the frame's end.
 				Destroy(this);
+				break;
 			}
 		}
 		

@@ -57,12 +57,11 @@ public class figherController : MonoBehaviour {
 		if ( myjoystick.position.y == 0 ){
 			
 		}
-		// Turning right needs more than 0.9, but any negative x turns left, so left and right are
-		// not matched.
+		// Turning either way needs a push beyond 0.9.
 		if ( myjoystick.position.x > 0.9f ){
 			transform.Rotate (0,2,0);
 		}
-		if ( myjoystick.position.x < 0f ){
+		if ( myjoystick.position.x < -0.9f ){
 			transform.Rotate (0,-2,0);
 		}
 		// Gravity has to be added before Move, and position is cleared after it, so each frame

@@ -92,6 +92,15 @@ public class CombatTests : Scene
 		Assert.Equal("armytank", tank.tag);
 		Host.Seconds(2);
 		Assert.Equal("Untagged", tank.tag);
+
+		var second = Box("SecondTank", new Vector3(-30, 0, 0));
+		second.AddComponent<Rigidbody>();
+		var both = second.AddComponent<EnemyHealth>();
+		both.range_script = turret;
+		both.fire = Make("SecondFire", active: false);
+		for (int i = 0; i < 13; i++) both.DamageHealth();
+		Host.Step();
+		Assert.True(both.fire.activeSelf);
 	}
 
 	[Fact]

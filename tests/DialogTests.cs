@@ -91,6 +91,12 @@ public class DialogTests : Scene
 		locked.Show();
 		Check(locked.OnGUI, Centred(420, 280), (350, 280, "sound"));
 		Assert.False(locked.isShown);
+		var unheard = new LevelLockedDialog();
+		unheard.Show();
+		Host.click = new Vector2(Utils.getX(350) + 2, Utils.getY(280) + 2);
+		unheard.OnGUI();
+		Host.click = null;
+		Assert.False(unheard.isShown);
 
 		var cash = new NotEnoughCashDialog();
 		cash.NoCash_Button_Ok_OnClick += () => raised.Add("ok");

@@ -54,6 +54,7 @@ public class DrivingTests : Scene
 		Host.Step();
 		Assert.Equal(50, Wheel(car, 3).brakeTorque);
 		Assert.Equal(0, Wheel(car, 3).motorTorque);
+		Assert.Equal(0, Wheel(car, 0).motorTorque);
 		Assert.Equal(car.Center_of_Mass_Break, car.GetComponent<Rigidbody>().centerOfMass);
 		car.EndBrake();
 		car.ApplyReverse();
@@ -83,6 +84,10 @@ public class DrivingTests : Scene
 		Host.Step();
 		Assert.Equal(13.5f, car.divider);
 		Assert.False(car.isFourWheelDrive);
+		car.ApplyGas();
+		Host.Step();
+		Assert.Equal(0, Wheel(car, 0).motorTorque);
+		Assert.Equal(600, Wheel(car, 2).motorTorque);
 	}
 
 	[Fact]
@@ -271,6 +276,9 @@ public class DrivingTests : Scene
 		Host.Mouse(new Vector3(100, 50), true);
 		Host.Seconds(1);
 		Assert.Equal(4, fighter.transform.position.z, 0);
+		Host.Mouse(new Vector3(50, 100), true);
+		Host.Step(5);
+		Assert.Equal(0, fighter.transform.eulerAngles.y, 1);
 		Host.Mouse(new Vector3(195, 100), true);
 		Host.Step(11);
 		Assert.Equal(20, fighter.transform.eulerAngles.y, 1);

@@ -331,6 +331,10 @@ public class MenuTests : Scene
 		Assert.Equal(1500, PlayerPrefs.GetInt("Score"));
 		garage.NotEnoughOkBtn();
 		Assert.False(garage.NotEnoughDialog.activeSelf);
+		garage.T_Left_ArrowClick();
+		garage.BuyBtnClick();
+		Assert.True(garage.NotEnoughDialog.activeSelf);
+		Assert.Equal(1500, PlayerPrefs.GetInt("Score"));
 	}
 
 	[Fact]

@@ -62,6 +62,11 @@ public class WorldTests : Scene
 		changer.ChangeCam();
 		Assert.True(changer.AllCameras[0].activeSelf);
 		Assert.False(changer.AllCameras[2].activeSelf);
+		var single = Add<ChangeCameras>("SingleChanger");
+		single.AllCameras = new[] { Make("OnlyCam") };
+		Host.Step();
+		single.ChangeCam();
+		Assert.True(single.AllCameras[0].activeSelf);
 
 		var look = Add<CamRotation>("Look");
 		look.gameObject.AddComponent<Camera>().tag = "MainCamera";
@@ -116,6 +121,8 @@ public class WorldTests : Scene
 		Host.Step();
 		Assert.True(fall.fallCamera.enabled);
 		Assert.False(fall.mainCamera.enabled || fall.uiCamera.enabled);
+		Assert.Equal(3, jerk.transform.localEulerAngles.x, 1);
+		Host.Step(3);
 		Assert.Equal(3, jerk.transform.localEulerAngles.x, 1);
 		jerk.enabled = false;
 		Host.Seconds(10.9f);
