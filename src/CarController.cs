@@ -259,6 +259,8 @@ public class CarController : MonoBehaviour
         GetCollider(2).brakeTorque = GetComponent<Rigidbody>().mass * 0.9f;
         GetCollider(3).brakeTorque = GetComponent<Rigidbody>().mass * 0.9f;
         
+        GetCollider(0).motorTorque = 0;
+        GetCollider(1).motorTorque = 0;
         GetCollider(2).motorTorque = 0;
         GetCollider(3).motorTorque = 0;
 

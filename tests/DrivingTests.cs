@@ -66,8 +66,11 @@ public class DrivingTests : Scene
 		Host.Step();
 		Assert.Equal(0, Wheel(car, 2).motorTorque);
 
+		car.ApplyGas();
+		Host.Step();
 		car.Pause(true);
 		Assert.Equal(900, Wheel(car, 1).brakeTorque);
+		Assert.Equal(0, Wheel(car, 0).motorTorque);
 		GameController.isGameover = true;
 		car.ApplyGas();
 		Host.Step();
