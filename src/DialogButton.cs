@@ -48,7 +48,7 @@ public class DialogButton : MonoBehaviour {
 		py = transform.localScale.y;
 	// Requires a SpriteRenderer on this object. Normal and Selected use it to swap sprites when
 	// hasTexture is set.
-	render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>();
+	render = gameObject.GetComponent<SpriteRenderer>();
 	}
 
 	public void SetActive(bool s)

@@ -32,7 +32,7 @@ public class Handbrake : MonoBehaviour
 				Touch touch = Input.GetTouch(num);
 				// Touch y counts up from the bottom and GUI rects count down from the top, so y is
 				// flipped before the hit test.
-				Vector3 point = new Vector3(touch.position.x, (float)Screen.height - touch.position.y);
+				Vector3 point = new Vector3(touch.position.x, Screen.height - touch.position.y);
 				if (touch.phase == TouchPhase.Began && BrakeRect.Contains(point))
 				{
 					((CarController)GameObject.FindGameObjectWithTag("Maincar").GetComponent("CarController")).ApplyBrake();

@@ -12,7 +12,7 @@ public class MultiresolutionObject : MonoBehaviour {
 	void Start () {
         // Locks landscape before the screen size is read.
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>();
+        render = gameObject.GetComponent<SpriteRenderer>();
         Vector3 screenPoint = Camera.main.WorldToScreenPoint(render.transform.localScale);
 
         float deviceWidth = Screen.width;

@@ -28,16 +28,16 @@ public class OceanMovement : MonoBehaviour
         {
             // The offset comes from Time.time, not a running total. Reversing jumps to the
             // mirrored offset and stopping snaps it to 0; at Speed 1 after 10 s the offset is 10.
-            transform.GetComponent<Renderer>().GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0f, Time.time * Speed);
+            GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0f, Time.time * Speed);
 
         }
         else if (ExcavatorHandler.isReverse)
         {
-            transform.GetComponent<Renderer>().GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0f, -(Time.time * Speed));
+            GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0f, -(Time.time * Speed));
         }
         else
         {
-            transform.GetComponent<Renderer>().GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0f, Time.time * 0);
+            GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0f, Time.time * 0);
         }
     }
 }
