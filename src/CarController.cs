@@ -80,7 +80,7 @@ public class CarController : MonoBehaviour
         // is float.
         divider = 270f / PlayerPrefs.GetInt("steer", 20);
         // Four-wheel drive is on only when the stored value is exactly 1.
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive")==1?true:false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive")==1;
         //Sound idle for car
         sound_carIdle = (AudioClip)Resources.Load("Sounds/Car Idle", typeof(AudioClip));
         //handle texture
@@ -127,7 +127,6 @@ public class CarController : MonoBehaviour
             GetComponent<Rigidbody>().centerOfMass = Center_of_Mass;
         power = 0f;
         brake = 0f;
-        int i = 0;
         // Gas is checked first, so it wins over a held brake.
         if (apply_gas == true)
         {
@@ -153,7 +152,7 @@ public class CarController : MonoBehaviour
 
         }
 
-        power = power * enginePower * 1f;
+        power = power * enginePower;
         GetCollider(0).steerAngle = steer;
         GetCollider(1).steerAngle = steer;
 

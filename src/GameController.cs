@@ -368,8 +368,7 @@ public class GameController : MonoBehaviour
 		// A stored 0 gives 1000, and any other total gains 1000. For example, 2000 becomes 3000.
 		int Score = PlayerPrefs.GetInt("Score") == 0 ? 1000 : 1000 + PlayerPrefs.GetInt("Score");
 		PlayerPrefs.SetInt("Score", Score);
-		int temp = Score;
-		return temp;
+		return Score;
 
 	}
 

@@ -137,7 +137,7 @@ public class TrafficCarController : MonoBehaviour {
 	void CollidersPower(){
 		// power is reset to 0.6 each frame before this, so the torque applied is 0.6 times
 		// enginePower.
-		power = power * enginePower * 1f;
+		power = power * enginePower;
 		
 		GetCollider(0).brakeTorque = 0;
 		GetCollider(1).brakeTorque = 0;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Logs the speed of the body every frame. relativeVector is computed but never used.
+/// Logs the speed of the body every frame.
 /// </summary>
 public class distance : MonoBehaviour {
 
@@ -13,7 +13,6 @@ public class distance : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 relativeVector = this.transform.position - currentpos;
 		Debug.Log(GetComponent<Rigidbody>().velocity.magnitude);
 	}
 }

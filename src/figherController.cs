@@ -23,7 +23,7 @@ public class figherController : MonoBehaviour {
 	public GameObject pauseBtn;
 	// Use this for initialization
 	void Start () {
-		cc = (transform).GetComponent<CharacterController>();
+		cc = GetComponent<CharacterController>();
 		// Running moves at twice the walking speed.
 		runningSpeed = speed * 2f;
 
@@ -37,8 +37,8 @@ public class figherController : MonoBehaviour {
 		float magnituteY = 0.4f;
 		// The camera bob uses cos at 10 and sin at 5 radians per second, so one axis moves twice
 		// as fast, with small offsets of at most 0.12 and 0.08.
-		float x = Mathf.Cos (Time.time*10*1)*0.3f*magnituteX  ;
-		float y = Mathf.Sin (Time.time * 5 * 1)*0.2f * magnituteY;
+		float x = Mathf.Cos (Time.time*10)*0.3f*magnituteX  ;
+		float y = Mathf.Sin (Time.time * 5)*0.2f * magnituteY;
 		InsideCamera.transform.localPosition = Vector3.Lerp (InsideCamera.transform.localPosition, TempPosition+new Vector3(y,x,0),Time.fixedDeltaTime*4);
 	}
 	// Update is called once per frame
