@@ -108,9 +108,9 @@ public class CarController : MonoBehaviour
         soundStopFlag = false;
         soundPlay = true;
     }
-    public void isGameStarted(bool temp)
+    public void isGameStarted(bool started)
     {
-        isGameStart = temp;
+        isGameStart = started;
     }
    void Update()
     {

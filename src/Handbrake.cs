@@ -26,10 +26,10 @@ public class Handbrake : MonoBehaviour
 	{
 		if (Counter.IsCameraAnimated && !Counter.Complete && !GameController.isPaused && !GameController.isGameover)
 		{
-			int num = 0;
-			while (num < Input.touchCount)
+			int i = 0;
+			while (i < Input.touchCount)
 			{
-				Touch touch = Input.GetTouch(num);
+				Touch touch = Input.GetTouch(i);
 				// Touch y counts up from the bottom and GUI rects count down from the top, so y is
 				// flipped before the hit test.
 				Vector3 point = new Vector3(touch.position.x, Screen.height - touch.position.y);
@@ -41,7 +41,7 @@ public class Handbrake : MonoBehaviour
 				{
 					((CarController)GameObject.FindGameObjectWithTag("Maincar").GetComponent("CarController")).EndBrake();
 				}
-				num++;
+				i++;
 			}
 		}
 	}

@@ -7,7 +7,7 @@ using System;
 public class LevelLockedDialog {
     private Texture2D dialog;
     private Texture2D bg_transparent;
-    private GUISkin button_sure;
+    private GUISkin button_ok;
 
     public bool isShown;
 
@@ -16,7 +16,7 @@ public class LevelLockedDialog {
     public LevelLockedDialog(){
         dialog = (Texture2D) Resources.Load ("Dialogs/Dialog_Level_Locked", typeof(Texture2D));
         bg_transparent = (Texture2D) Resources.Load ("bg_transparent", typeof(Texture2D));
-        button_sure = (GUISkin) Resources.Load ("GUISkins/Selection Screens/Button_Ok", typeof(GUISkin));
+        button_ok = (GUISkin) Resources.Load ("GUISkins/Selection Screens/Button_Ok", typeof(GUISkin));
         rect = new Rect (Screen.width / 2 - Utils.getX (dialog.width) / 2,
                          Screen.height / 2 - Utils.getY(dialog.height) / 2,
                          Utils.getX (dialog.width),
@@ -41,11 +41,11 @@ public class LevelLockedDialog {
             GUI.DrawTexture (new Rect(0,0,Screen.width,Screen.height), bg_transparent);
             GUI.DrawTexture (rect, dialog);
 
-            GUI.skin = button_sure;
+            GUI.skin = button_ok;
             if (GUI.Button (new Rect (Utils.getX (350),
                                       Utils.getY (280),
-                                      Utils.getX (button_sure.button.active.background.width),
-                                      Utils.getY (button_sure.button.active.background.height)), string.Empty)) {
+                                      Utils.getX (button_ok.button.active.background.width),
+                                      Utils.getY (button_ok.button.active.background.height)), string.Empty)) {
                 // Hides before raising sound_click, so the dialog is already closed even if the
                 // handler throws; with no one subscribed nothing is raised.
                 this.Hide();

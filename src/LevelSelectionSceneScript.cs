@@ -64,27 +64,27 @@ public class LevelSelectionSceneScript : MonoBehaviour
 		GetComponent<AudioSource>().PlayOneShot(sound_touch);
 	}
 
-	public void CheckLevelLocked(int temp)
+	public void CheckLevelLocked(int levelIndex)
 	{
 		Debug.Log(unlockedLevels);
 		GetComponent<AudioSource>().PlayOneShot(sound_touch);
-		// temp is zero-based: with 3 unlocked, indexes 0-2 load. "level" is stored one-based and
-		// the scene index is temp + 2; e.g. temp 0 loads scene 2.
-		if (temp < unlockedLevels)
+		// levelIndex is zero-based: with 3 unlocked, indexes 0-2 load. "level" is stored one-based
+		// and the scene index is levelIndex + 2; e.g. levelIndex 0 loads scene 2.
+		if (levelIndex < unlockedLevels)
 		{
-			PlayerPrefs.SetInt("level", temp + 1);
+			PlayerPrefs.SetInt("level", levelIndex + 1);
 			PlayerPrefs.Save();
 			loading.SetActive(true);
 			MoPubAds.hideBanner(true);
-			Application.LoadLevel(temp + 2);
+			Application.LoadLevel(levelIndex + 2);
 		}
 	}
 
-	public void LevelLockDisplay(int temp)
+	public void LevelLockDisplay(int unlockedCount)
 	{
-		// Locks from index temp onward are shown; e.g. with 3 unlocked, Locks[3] onward are
-		// switched on.
-		for (int i = temp; i < Locks.Length; i++)
+		// Locks from index unlockedCount onward are shown; e.g. with 3 unlocked, Locks[3] onward
+		// are switched on.
+		for (int i = unlockedCount; i < Locks.Length; i++)
 		{
 			Locks[i].SetActive(true);
 		}

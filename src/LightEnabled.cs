@@ -29,9 +29,9 @@ public class LightEnabled : MonoBehaviour
 	{
 		if (startTime + 6f > Time.time)
 		{
-			foreach (Light temp in reverseLight)
+			foreach (Light lamp in reverseLight)
 			{
-				temp.enabled = false;
+				lamp.enabled = false;
 			}
 		}
 	}

@@ -5,14 +5,14 @@ public class Lights : MonoBehaviour
 	public GameObject light;
 	private float current;
 	public float DipperDelay;
-	private float temp;
+	private float lastOnTime;
 	private float temp2;
 
 	// Use this for initialization
 	void Start()
 	{
 		current = Time.time;
-		temp = 1.5f;
+		lastOnTime = 1.5f;
 	}
 
 	// Update is called once per frame
@@ -23,11 +23,11 @@ public class Lights : MonoBehaviour
 		if (current + DipperDelay > Time.time)
 		{
 			light.SetActive(true);
-			temp = Time.time;
+			lastOnTime = Time.time;
 		}
 		else if (current < Time.time)
 		{
-			if (temp + DipperDelay > Time.time)
+			if (lastOnTime + DipperDelay > Time.time)
 			{
 				light.SetActive(false);
 			}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SnowHeap : MonoBehaviour {
 	private Vector3 currentPosition;
-	private float temppostion;
+	private float startScaleY;
 	public Transform snoweffects;
 	private bool iScollided;
 	
@@ -10,7 +10,7 @@ public class SnowHeap : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		currentPosition = transform.position;
-		temppostion = transform.localScale.y;
+		startScaleY = transform.localScale.y;
 		t = 0f;
 	}
 	
@@ -22,7 +22,7 @@ public class SnowHeap : MonoBehaviour {
 		{
 			if(transform.lossyScale.y < 80.0498f)
 			{
-       	    	transform.localScale = new Vector3(transform.localScale.x,temppostion,transform.localScale.z);
+       	    	transform.localScale = new Vector3(transform.localScale.x,startScaleY,transform.localScale.z);
                 iScollided = true;
             }
         }

@@ -9,10 +9,10 @@ public class Toejoint : MonoBehaviour {
 	/// <summary>
 	/// Static hitch flag, false at Start and set true once a trailer is attached.
 	/// </summary>
-	public static bool loci;
+	public static bool isHitched;
 	// Use this for initialization
 	void Start () {
-		loci = false;
+		isHitched = false;
 	}
 
 	void OnTriggerExit(Collider other){
@@ -25,8 +25,8 @@ public class Toejoint : MonoBehaviour {
 		foreach (ContactPoint contact in collision.contacts) {
 			if (contact.thisCollider.tag == "CarAnchor" && contact.otherCollider.tag == "TruckAnchor" ) {
 				
-				loci = true;
-				Debug.Log(loci);
+				isHitched = true;
+				Debug.Log(isHitched);
 				// The joint goes on the truck's parent and connects to this trailer's body.
 				CharacterJoint joint = contact.otherCollider.transform.parent.gameObject.AddComponent<CharacterJoint>();
 				joint.anchor = AnchorPoint.transform.localPosition;

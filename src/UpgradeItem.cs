@@ -6,23 +6,23 @@ using UnityEngine;
 public class UpgradeItem : MonoBehaviour {
 
 	public GameObject UpgradeDialoug, TyreBtn, PaintBtn, VehicleBtn;
-	int CurrentTotalScreen;
+	int CurrentTotalScore;
 	// Use this for initialization
 	void OnEnable () {
-		CurrentTotalScreen=PlayerPrefs.GetInt("Score");
+		CurrentTotalScore=PlayerPrefs.GetInt("Score");
 		// Score 3000 to 3999 offers paint, 4000 to 6999 tyres, 7000 and above a vehicle. Under
 		// 3000 shows nothing.
-		if(CurrentTotalScreen>=3000 && CurrentTotalScreen<4000)
+		if(CurrentTotalScore>=3000 && CurrentTotalScore<4000)
 		{
 			UpgradeDialoug.SetActive(true);
 			PaintBtn.SetActive(true);
 		}
-		else if(CurrentTotalScreen>=4000 && CurrentTotalScreen<7000)
+		else if(CurrentTotalScore>=4000 && CurrentTotalScore<7000)
 		{
 			UpgradeDialoug.SetActive(true);
 			TyreBtn.SetActive(true);
 		}
-		else if(CurrentTotalScreen>=7000)
+		else if(CurrentTotalScore>=7000)
 		{
 			UpgradeDialoug.SetActive(true);
 			VehicleBtn.SetActive(true);

@@ -26,7 +26,7 @@ public class control_help {
                  Utils.getY(help_dailog.height));
     }
     public delegate void OnClickEvent();
-    public event OnClickEvent button_k;
+    public event OnClickEvent button_ok;
 
     public void showed()
     {
@@ -53,8 +53,8 @@ public class control_help {
                                     Utils.getX(button_helpok.button.active.background.width),
                                     Utils.getY(button_helpok.button.active.background.height)), string.Empty))
             {
-                // Does not hide the panel, and throws if button_k has no subscriber.
-                button_k();
+                // Does not hide the panel, and throws if button_ok has no subscriber.
+                button_ok();
             }
         }
     }

@@ -78,7 +78,7 @@ public class DialogTests : Scene
 		Check(pause.OnGUI, Centred(420, 280), (205, 240, "menu"), (335, 240, "restart"), (470, 240, "resume"));
 
 		var help = new control_help();
-		help.button_k += () => raised.Add("ok");
+		help.button_ok += () => raised.Add("ok");
 		help.showed();
 		Check(help.OnGUI, Centred(500, 300), (450, 305, "ok"));
 	}

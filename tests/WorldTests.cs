@@ -169,7 +169,7 @@ public class WorldTests : Scene
 		Assert.Same(trailer.GetComponent<Rigidbody>(), joint.connectedBody);
 		Assert.Equal(-30, joint.lowTwistLimit.limit);
 		Assert.Equal(30, joint.swing1Limit.limit);
-		Assert.True(Toejoint.loci);
+		Assert.True(Toejoint.isHitched);
 		Assert.False(trailer.GetComponent<Rigidbody>().isKinematic || hitch.backWheels.activeSelf || hitch.SideCamera.activeSelf || hitch.cameraPoint.activeSelf);
 		Assert.False(hitch.AnchorPoint || hitch);
 	}
